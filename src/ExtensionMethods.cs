@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace CloneDatabase
+namespace DoubleBufferedDataGridView
 {
     public static class ExtensionMethods
     {
