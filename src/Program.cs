@@ -13,6 +13,7 @@ namespace CloneDatabase
         {
             string ServerDbase = @"Data Source=db.example;Initial Catalog = VCloudServer; user id = sa; password=<password>";
             string PilotDbase = @"Data Source=db.example;Initial Catalog = VCloudServer_PilotDB; user id = sa; password=<password>";
+            ServerDbase = new SqlLibrary.SqlLibrary().GetConfigValueFromFile(Application.StartupPath, "Server.Sys", ServerDbase, true);
 
 
             Application.EnableVisualStyles();
