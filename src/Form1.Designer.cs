@@ -301,6 +301,7 @@ namespace CloneDatabase
             this.Action.Size = new System.Drawing.Size(131, 29);
             this.Action.TabIndex = 16;
             this.Action.TextChanged += new System.EventHandler(this.Action_TextChanged);
+            this.Action.SelectedIndexChanged += new System.EventHandler(this.Action_TextChanged);
             // 
             // label5
             // 
