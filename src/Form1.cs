@@ -743,8 +743,9 @@ namespace CloneDatabase
         private void DbaseList_TextChanged(object sender, EventArgs e)
         {
             // Points ConnectionString at the chosen database by replacing the "Master" catalog
-            // name.
-            ConnectionString = MasterConnectionString.Replace("Master", DbaseList.Text);
+            // name of the registry's connection, which stays on master after CreateDbase points
+            // MasterConnectionString at the source.
+            ConnectionString = RegistryConnectionString.Replace("Master", DbaseList.Text);
             DataTable dt = new ScriptingTool.ScriptingTool().GetObjectList(ConnectionString, "STORED PROCEDURE", "Name", false, "");
             dataGridView1.DataSource = dt;
             dataGridView1.Columns[0].Width = 350;

@@ -96,6 +96,10 @@ namespace CloneDatabase.Tests
             Assert.Contains("EmsNet_Registry_LoggedUsers", Value("Acme2223_Clone", "SELECT definition FROM sys.sql_modules WHERE object_id IN (SELECT object_id FROM sys.objects WHERE name = 'LoginUserSecurity')"));
             Assert.Equal("0", Value("Master", "SELECT COUNT(*) FROM EmsNet_Registry_LoginInfo WHERE DbaseName = 'Acme2223_Clone'"));
 
+            // After a job, choosing another database lists that database's procedures (it has none).
+            Get<ComboBox>(Form, "DbaseList").SelectedItem = "VCloudServer";
+            Assert.Equal("0Objects", Get<Label>(Form, "label2").Text);
+
             string[] Logs = Directory.GetFiles(Application.StartupPath, "Acme2223_Clone_*Log.txt");
             Assert.Equal(3, Logs.Length);
             foreach (string Log in Logs) File.Delete(Log);
