@@ -29,6 +29,11 @@ namespace CloneDatabase.Tests
         }
 
         /// <summary>Each row of the result as its values joined by spaces.</summary>
+        static string Proposals(Form Form)
+        {
+            return Get<TextBox>(Form, "NewRegCompanyName").Text + " " + Get<TextBox>(Form, "NewDBName").Text;
+        }
+
         static string[] Column(string Db, string Sql)
         {
             return new SqlLibrary.SqlLibrary().GetSqlDataTable(StandIn.Connection(Db), Sql).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
@@ -57,8 +62,7 @@ namespace CloneDatabase.Tests
             Assert.Equal(new[] { "Erp_Proc_Ledger_List", "LoginUserSecurity" }, Get<DataGridView>(Form, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()));
             Assert.Equal("2Objects", Get<Label>(Form, "label2").Text);
             Assert.Equal("Acme", Get<TextBox>(Form, "RegCompanyName").Text);
-            Assert.Equal("Acme_Clone", Get<TextBox>(Form, "NewRegCompanyName").Text);
-            Assert.Equal("Acme2223_Clone", Get<TextBox>(Form, "NewDBName").Text);
+            Assert.Equal("Acme_Clone Acme2223_Clone", Proposals(Form));
             Form.Close();
         }
 
@@ -67,11 +71,9 @@ namespace CloneDatabase.Tests
         {
             UpgradeSubmission Form = Open("Acme2223", "Clone");
             Get<ComboBox>(Form, "Action").SelectedItem = "New FY";
-            Assert.Equal("Acme_2324", Get<TextBox>(Form, "NewRegCompanyName").Text);
-            Assert.Equal("Acme2324", Get<TextBox>(Form, "NewDBName").Text);
+            Assert.Equal("Acme_2324 Acme2324", Proposals(Form));
             Get<ComboBox>(Form, "Action").SelectedItem = "Clone";
-            Assert.Equal("Acme_Clone", Get<TextBox>(Form, "NewRegCompanyName").Text);
-            Assert.Equal("Acme2223_Clone", Get<TextBox>(Form, "NewDBName").Text);
+            Assert.Equal("Acme_Clone Acme2223_Clone", Proposals(Form));
             Form.Close();
         }
 
@@ -100,9 +102,7 @@ namespace CloneDatabase.Tests
             Get<ComboBox>(Form, "DbaseList").SelectedItem = "VCloudServer";
             Assert.Equal("0Objects", Get<Label>(Form, "label2").Text);
 
-            string[] Logs = Directory.GetFiles(Application.StartupPath, "Acme2223_Clone_*Log.txt");
-            Assert.Equal(3, Logs.Length);
-            foreach (string Log in Logs) File.Delete(Log);
+            Assert.Equal(3, Directory.GetFiles(Application.StartupPath, "Acme2223_Clone_*Log.txt").Length);
             Form.Close();
         }
 
@@ -123,7 +123,6 @@ namespace CloneDatabase.Tests
             Assert.Equal("04.01.2023 03.31.2024 Acme2324 Acme2223 ", Value("Acme2324", "SELECT Start_Fy, End_Fy, Current_Fy_Dbase, Prev_Fy_Dbase, Next_Fy_Dbase FROM Sys_Company_Info"));
             Assert.Equal("Acme2324 04.01.2023 23", Value("Acme2324", "SELECT DbaseName, FinancialYearStartDate, YearID FROM EmsNet_Dbase_Setup"));
 
-            foreach (string Log in Directory.GetFiles(Application.StartupPath, "Acme2324_*Log.txt")) File.Delete(Log);
             Form.Close();
         }
 

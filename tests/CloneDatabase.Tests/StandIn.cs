@@ -27,13 +27,21 @@ namespace CloneDatabase.Tests
             Process = Process.Start(new ProcessStartInfo("dotnet", "\"" + Dll + "\" --port 14339 \"" + Root + "/src/Schema.sql\" \"" + Root + "/stubs/Sample.sql\"")
             { UseShellExecute = false, RedirectStandardOutput = true });
             Assert.Contains("listening", Process.StandardOutput.ReadLine());
+            Clean();
             File.WriteAllText(Path.Combine(Application.StartupPath, "Connection.Sys"), Master);
         }
 
         public void Dispose()
         {
             Process.Kill();
-            File.Delete(Path.Combine(Application.StartupPath, "Connection.Sys"));
+            Clean();
+        }
+
+        /// <summary>Removes the setting and the jobs' log files that the tests leave beside the test host.</summary>
+        static void Clean()
+        {
+            foreach (string File in Directory.GetFiles(Application.StartupPath, "Acme*_Log.txt").Append(Path.Combine(Application.StartupPath, "Connection.Sys")))
+                System.IO.File.Delete(File);
         }
 
         public static string Connection(string Db)
