@@ -1632,11 +1632,10 @@ namespace CloneDatabase
         {
             string MasterConnectionString1 = "Data Source=" + _Server + ";Initial Catalog=Master;user id=sa;password=YOUR_PASSWORD";
             string Path = new SqlLibrary.SqlLibrary().GetRecordValue(MasterConnectionString1, (string)("Select Physical_name FROM sys.master_files Where Database_id in (SELECT database_id FROM master.sys.databases Where Name = '" + SqlQuote(MasterDBName) + "')"), "", true);
-            // Keeps only the directory of the source database's file path. Text from the first
-            // underscore on is dropped before the directory is taken. For example,
-            // "D:\Data\Acme_2223.mdf" becomes "D:\Data\Acme", which gives "D:\Data". The new .mdf
-            // and .ldf files are created in that directory.
-            string Dx = System.IO.Path.GetDirectoryName(Path.Split('_')[0]);
+            // Keeps only the directory of the source database's file path. For example,
+            // "D:\Sql_Data\Acme2223.mdf" gives "D:\Sql_Data". The new .mdf and .ldf files are
+            // created in that directory.
+            string Dx = System.IO.Path.GetDirectoryName(Path);
             DbaseName = NewDBName.Text;
 
             string Sql = "CREATE DATABASE " + SqlBracket(DbaseName) + " ON  PRIMARY " + "\n" +

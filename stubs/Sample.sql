@@ -5,7 +5,7 @@ USE [VCloudServer]
 GO
 INSERT INTO [dbo].[EmsNet_Dbase_User] ([UserName], [DefaultPassword], [BlockUser]) VALUES (N'admin', N'admin', 0), (N'blocked', N'blocked', 1)
 GO
-CREATE DATABASE [Acme2223] ON PRIMARY (NAME = N'Acme2223', FILENAME = N'C:\SqlData\Acme2223.mdf') LOG ON (NAME = N'Acme2223_log', FILENAME = N'C:\SqlData\Acme2223_log.ldf')
+CREATE DATABASE [Acme2223] ON PRIMARY (NAME = N'Acme2223', FILENAME = N'C:\Sql_Data\Acme2223.mdf') LOG ON (NAME = N'Acme2223_log', FILENAME = N'C:\Sql_Data\Acme2223_log.ldf')
 GO
 USE [master]
 GO

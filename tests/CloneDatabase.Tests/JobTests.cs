@@ -83,7 +83,7 @@ namespace CloneDatabase.Tests
             UpgradeSubmission Form = Open("Acme2223", "Clone");
             MessageBoxes Boxes = Create(Form, "Clone of DataBase Created");
             Assert.Equal("Want to Start Creating Clone", Boxes.Texts[0]);
-            Assert.Equal(@"C:\SqlData\Acme2223_Clone.mdf", Value("Master", "SELECT physical_name FROM sys.master_files WHERE database_id IN (SELECT database_id FROM sys.databases WHERE name = 'Acme2223_Clone') AND file_id = 1").Replace('/', '\\'));
+            Assert.Equal(@"C:\Sql_Data\Acme2223_Clone.mdf", Value("Master", "SELECT physical_name FROM sys.master_files WHERE database_id IN (SELECT database_id FROM sys.databases WHERE name = 'Acme2223_Clone') AND file_id = 1").Replace('/', '\\'));
 
             string Objects = "SELECT name, type FROM sys.objects ORDER BY name";
             Assert.Equal(Column("Acme2223", Objects), Column("Acme2223_Clone", Objects));
