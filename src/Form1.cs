@@ -787,6 +787,7 @@ namespace CloneDatabase
                 if (Action.Text == "Clone")
                     NewRegCompanyName.Text = DbaseList.Text + "_Clone";
                 else NewRegCompanyName.Text = DbaseList.Text + "_2324";
+                NewDBName.Text = Action.Text == "Clone" ? DbaseList.Text + "_Clone" : DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
             }
 
 
@@ -1680,6 +1681,7 @@ namespace CloneDatabase
                 {
                     if (Action.Text == "Clone") NewRegCompanyName.Text = DbaseList.Text + "_Clone";
                     else NewRegCompanyName.Text = DbaseList.Text + "_2324";
+                    NewDBName.Text = Action.Text == "Clone" ? DbaseList.Text + "_Clone" : DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
                 }
             }
         }

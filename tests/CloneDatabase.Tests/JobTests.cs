@@ -74,6 +74,11 @@ namespace CloneDatabase.Tests
             Assert.Equal("Acme_2324 Acme2324", Proposals(Form));
             Get<ComboBox>(Form, "Action").SelectedItem = "Clone";
             Assert.Equal("Acme_Clone Acme2223_Clone", Proposals(Form));
+            // A database with no registry row proposes names from its own name.
+            Get<ComboBox>(Form, "DbaseList").SelectedItem = "VCloudServer";
+            Assert.Equal("VCloudServer_Clone VCloudServer_Clone", Proposals(Form));
+            Get<ComboBox>(Form, "Action").SelectedItem = "New FY";
+            Assert.Equal("VCloudServer_2324 VCloudServer", Proposals(Form));
             Form.Close();
         }
 
