@@ -695,8 +695,8 @@ namespace CloneDatabase
             catch (Exception ex)
             {
                 richTextBox1.Text = richTextBox1.Text + Environment.NewLine + "**** Execution Error ****************************************8*************************************************************" + Environment.NewLine +  Sql + Environment.NewLine + ex.Message;
-                // A non-SQL failure queues only the bare name.
-                listBox1.Items.Add(ObjectName);
+                // A non-SQL failure is queued the same way.
+                listBox1.Items.Add("{" + ObjectName + "}{" + ObjectID + "}");
                 _ErrorCount++;
                 ErrorCount.Text = _ErrorCount.ToString() + " Errors";
                 SqlConnectionObj.Close();
