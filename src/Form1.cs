@@ -46,7 +46,8 @@ namespace CloneDatabase
             // Creates the database before the worker starts. The worker then runs CreateObjects
             // against it.
             CloneDbase = true;//true for Clone False For NewFy
-            CreateDbase(DbaseList.Text, true);
+            CreatNewFy = false;
+            if (CreateDbase(DbaseList.Text, true) == 0) return;
             DbaseList.Enabled = false;
             NewRegCompanyName.ReadOnly = true;
             button1.Enabled = false;
@@ -1621,7 +1622,15 @@ namespace CloneDatabase
                 NewRegCompanyName.ReadOnly = true;
                 button1.Enabled = false;
                 button2.Enabled = false;
-                CreateDbase(DbaseList.Text, false);
+                if (CreateDbase(DbaseList.Text, false) == 0)
+                {
+                    DbaseList.Enabled = true;
+                    NewRegCompanyName.ReadOnly = false;
+                    button1.Enabled = true;
+                    button2.Enabled = true;
+                    return;
+                }
+                CreatNewFy = true;
                 richTextBox1.Text = "";
                 listBox1.Items.Clear();
                 listBox2.Items.Clear();
