@@ -612,6 +612,7 @@ namespace CloneDatabase
             NewRegCompanyName.ReadOnly = false;
             button1.Enabled = true;
             button2.Enabled = true;
+            Action.Enabled = true;
 
         }
 
@@ -1728,15 +1729,24 @@ namespace CloneDatabase
                 {
                     // A new financial year is allowed only when the derived name contains "2324".
                     if(!NewDBName.Text.Contains("2324"))
-                    {
                         MessageBox.Show("New Year Database (Financial Year 23-24) For the Selected Database Not Allowed");
-                        return;
+                    else
+                    {
+                        MessageBox.Show("Create New Fy Flag");
+                        x1 = CreateDbase(DbaseList.Text, false);
+                        CreatNewFy = true;
                     }
-                    MessageBox.Show("Create New Fy Flag");
-                    x1 = CreateDbase(DbaseList.Text, false);
-                    CreatNewFy = true;
                 }
-                if (x1 == 0) return;
+                // A refused name or a failed CREATE DATABASE gives the controls back.
+                if (x1 == 0)
+                {
+                    DbaseList.Enabled = true;
+                    NewRegCompanyName.ReadOnly = false;
+                    button1.Enabled = true;
+                    button2.Enabled = true;
+                    Action.Enabled = true;
+                    return;
+                }
                 richTextBox1.Text = "";
                 listBox1.Items.Clear();
                 listBox2.Items.Clear();

@@ -47,11 +47,13 @@ namespace CloneDatabase.Tests
         /// <summary>Runs Create and answers the message boxes until the job ends with Done.</summary>
         static MessageBoxes Create(UpgradeSubmission Form, string Done)
         {
-            MessageBoxes Boxes = new MessageBoxes();
-            Get<Button>(Form, "button3").PerformClick();
-            Boxes.Until(() => Boxes.Texts.Contains(Done) && Get<ComboBox>(Form, "DbaseList").Enabled);
-            Boxes.Dispose();
-            return Boxes;
+            using (MessageBoxes Boxes = new MessageBoxes())
+            {
+                Get<Button>(Form, "button3").PerformClick();
+                // Mono's SqlClient repeats a server error's text on a second line.
+                Boxes.Until(() => Boxes.Texts.Any(t => t.StartsWith(Done)) && Get<ComboBox>(Form, "DbaseList").Enabled);
+                return Boxes;
+            }
         }
 
         [Fact]
@@ -108,6 +110,11 @@ namespace CloneDatabase.Tests
             Assert.Equal("0Objects", Get<Label>(Form, "label2").Text);
 
             Assert.Equal(3, Directory.GetFiles(Application.StartupPath, "Acme2223_Clone_*Log.txt").Length);
+
+            // A second clone of the same database is refused by the server, and the window is usable again.
+            Get<ComboBox>(Form, "DbaseList").SelectedItem = "Acme2223";
+            Create(Form, "Database 'Acme2223_Clone' already exists. Choose a different database name.");
+            Assert.True(Get<ComboBox>(Form, "Action").Enabled);
             Form.Close();
         }
 
@@ -144,6 +151,7 @@ namespace CloneDatabase.Tests
                     int Shown = Boxes.Texts.Count;
                     Get<Button>(Form, "button3").PerformClick();
                     Boxes.Until(() => Boxes.Texts.Count > Shown && Expected.Contains(Boxes.Texts.Last()));
+                    Assert.True(Get<ComboBox>(Form, "DbaseList").Enabled && Get<ComboBox>(Form, "Action").Enabled);
                     Form.Close();
                 }
                 Assert.Equal(Expected, Boxes.Texts.Where(t => Expected.Contains(t)));
