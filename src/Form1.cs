@@ -547,9 +547,8 @@ namespace CloneDatabase
             MessageBox.Show("Modifiying Login Security");
             // The procedure is created with ALTER, so it must already exist in the target. Phase 8
             // has already copied it there.
-            string LoginSpSql = LoginSecuritySql();
             // The script is split on "\nGo" so that each SET and ALTER runs as its own batch.
-            new SqlLibrary.SqlLibrary().ExecuteSql(_CloneDBConnectionString, (string)(LoginSpSql), "\nGo", true);
+            new SqlLibrary.SqlLibrary().ExecuteSql(_CloneDBConnectionString, LoginSecuritySql(), "\nGo", true);
             MessageBox.Show("Login Security Modified. Press OK To Proceed for Registration");
 
             string Sqlx;
@@ -729,7 +728,7 @@ namespace CloneDatabase
         {
 
             string sql = "SELECT name FROM master.sys.databases Order By Name";
-            DataTable dt1 = new SqlLibrary.SqlLibrary().GetSqlDataTable(ConnectionString, (string)(sql));
+            DataTable dt1 = new SqlLibrary.SqlLibrary().GetSqlDataTable(ConnectionString, sql);
             DbaseList.Items.Clear();
             if (dt1 != null)
             {
@@ -757,7 +756,7 @@ namespace CloneDatabase
             string CompanyName = string.Empty;
             // The registry row for the database supplies the existing company name, which is the
             // base for the new names.
-            DataTable dt1 = new  SqlLibrary.SqlLibrary().GetSqlDataTableNew(RegistryConnectionString, (string)("Select * From EmsNet_Registry_LoginInfo Where DbaseName='" + SqlQuote(DbaseList.Text) + "'"), true);
+            DataTable dt1 = new  SqlLibrary.SqlLibrary().GetSqlDataTableNew(RegistryConnectionString, "Select * From EmsNet_Registry_LoginInfo Where DbaseName='" + SqlQuote(DbaseList.Text) + "'", true);
               if(dt1!=null)
             {
                 if(dt1.Rows.Count>0)
@@ -1566,7 +1565,7 @@ namespace CloneDatabase
                     {
                         SetID = "set Identity_Insert " + SqlBracket(TBL) + " on " + Environment.NewLine + "Go" + Environment.NewLine;
                         EndSetID = Environment.NewLine + "set Identity_Insert " + SqlBracket(TBL) + " off " + Environment.NewLine + "Go";
-                        DataTable dt1 = new SqlLibrary.SqlLibrary().GetSqlDataTable(CloneDBConnectionString, (string)("Select * From " + SqlBracket(TBL)));
+                        DataTable dt1 = new SqlLibrary.SqlLibrary().GetSqlDataTable(CloneDBConnectionString, "Select * From " + SqlBracket(TBL));
                         if(dt1!=null)
                         {
                             foreach(DataColumn Col in dt1.Columns)
@@ -1582,10 +1581,10 @@ namespace CloneDatabase
 
                     // "\nGo" also splits batches joined with Environment.NewLine ("\r\n"). The
                     // "\r" left behind is only whitespace.
-                    new SqlLibrary.SqlLibrary().ExecuteSql(CloneDBConnectionString, (string)(Sql), "\nGo", true);
+                    new SqlLibrary.SqlLibrary().ExecuteSql(CloneDBConnectionString, Sql, "\nGo", true);
 
-                    string DestCnt=new SqlLibrary.SqlLibrary().GetRecordValue(CloneDBConnectionString, (string)("Select Count(*) As CNT From " + SqlBracket(TBL)), "0", true);
-                    string SrcCnt = new SqlLibrary.SqlLibrary().GetRecordValue(ConnectionString, (string)("Select Count(*) As CNT From " + SqlBracket(TBL)), "0", true);
+                    string DestCnt=new SqlLibrary.SqlLibrary().GetRecordValue(CloneDBConnectionString, "Select Count(*) As CNT From " + SqlBracket(TBL), "0", true);
+                    string SrcCnt = new SqlLibrary.SqlLibrary().GetRecordValue(ConnectionString, "Select Count(*) As CNT From " + SqlBracket(TBL), "0", true);
                     // A mismatch is only reported in the text box, and the loop goes on with the
                     // next table.
                     if (Convert.ToInt32(SrcCnt) != Convert.ToInt32(DestCnt))
@@ -1642,7 +1641,7 @@ namespace CloneDatabase
         public int CreateDbase(string MasterDBName,bool Clone)
         {
             string MasterConnectionString1 = "Data Source=" + _Server + ";Initial Catalog=Master;user id=sa;password=YOUR_PASSWORD";
-            string Path = new SqlLibrary.SqlLibrary().GetRecordValue(MasterConnectionString1, (string)("Select Physical_name FROM sys.master_files Where Database_id in (SELECT database_id FROM master.sys.databases Where Name = '" + SqlQuote(MasterDBName) + "')"), "", true);
+            string Path = new SqlLibrary.SqlLibrary().GetRecordValue(MasterConnectionString1, "Select Physical_name FROM sys.master_files Where Database_id in (SELECT database_id FROM master.sys.databases Where Name = '" + SqlQuote(MasterDBName) + "')", "", true);
             // Keeps only the directory of the source database's file path. For example,
             // "D:\Sql_Data\Acme2223.mdf" gives "D:\Sql_Data". The new .mdf and .ldf files are
             // created in that directory.
@@ -1655,7 +1654,7 @@ namespace CloneDatabase
                "( NAME = N'" + SqlQuote(DbaseName) + "_log', FILENAME = N'" + SqlQuote(Dx + "\\" + DbaseName) + "_log.ldf'  , MAXSIZE = 2048GB , FILEGROWTH = 10%) " + "\n" +
                " COLLATE SQL_Latin1_General_CP1_CI_AS ; ALTER DATABASE " + SqlBracket(DbaseName) + " SET RECOVERY SIMPLE ;";
 
-            int i = new SqlLibrary.SqlLibrary().ExecuteSql(MasterConnectionString1, (string)(Sql), "Go", true);
+            int i = new SqlLibrary.SqlLibrary().ExecuteSql(MasterConnectionString1, Sql, "Go", true);
             // A failed CREATE DATABASE returns 0, and the caller at 1615 stops before any copying
             // starts.
             if (i == 0) return 0;
