@@ -74,8 +74,8 @@ namespace CloneDatabase
                 {
                      dt = new ScriptingTool.ScriptingTool().GetObjectList(ConnectionString, "Table", "Name", false, "");
                 }
-                // Data is copied before views are created, and i++ skips index 3's grid pass for
-                // this phase.
+                // Data is copied before views are created, and i++ goes straight on to the views, so
+                // the tables are not scripted a second time.
                 if (i==2) 
                     { TransferData(CreatNewFy); i++; }
                 if (i==3) dt = new ScriptingTool.ScriptingTool().GetObjectList(ConnectionString, "View", "create_date", false, "");
@@ -102,7 +102,7 @@ namespace CloneDatabase
                             foreach (string Item in listBox2.Items)
                             {
                                 // Each retry entry must hold two brace groups, "{name}{id}", as
-                                // written at 620. MC[0] is the name and MC[1] is the object id.
+                                // ExecuteSql writes it. MC[0] is the name and MC[1] is the object id.
                                 Regex ItemNo = new Regex(@"\{.*?\}");
                                 System.Text.RegularExpressions.MatchCollection MC = ItemNo.Matches(Item);
 
@@ -1655,7 +1655,7 @@ namespace CloneDatabase
                " COLLATE SQL_Latin1_General_CP1_CI_AS ; ALTER DATABASE " + SqlBracket(DbaseName) + " SET RECOVERY SIMPLE ;";
 
             int i = new SqlLibrary.SqlLibrary().ExecuteSql(MasterConnectionString1, Sql, "Go", true);
-            // A failed CREATE DATABASE returns 0, and the caller at 1615 stops before any copying
+            // A failed CREATE DATABASE returns 0, and the callers stop before any copying
             // starts.
             if (i == 0) return 0;
 
