@@ -773,14 +773,10 @@ namespace CloneDatabase
                 if (Action.Text == "Clone")
                 {
                     NewRegCompanyName.Text = RegCompanyName.Text + "_Clone";
-                    NewDBName.Text = DbaseList.Text + "_Clone";
                 }
                 else
                 {
                     NewRegCompanyName.Text = RegCompanyName.Text + "_2324";
-                    // Example: "Acme2223_Old" becomes "Acme2324_Old", and then "Acme2324" after
-                    // the cut at the first underscore.
-                    NewDBName.Text = DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0] ;
                 }
             }
             else
@@ -788,8 +784,12 @@ namespace CloneDatabase
                 if (Action.Text == "Clone")
                     NewRegCompanyName.Text = DbaseList.Text + "_Clone";
                 else NewRegCompanyName.Text = DbaseList.Text + "_2324";
-                NewDBName.Text = Action.Text == "Clone" ? DbaseList.Text + "_Clone" : DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
             }
+            // The new database's name comes from the database's own name, registered or not.
+            // Example: "Acme2223_Old" becomes "Acme2324_Old", and then "Acme2324" after the cut at
+            // the first underscore.
+            if (Action.Text == "Clone") NewDBName.Text = DbaseList.Text + "_Clone";
+            else NewDBName.Text = DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
 
 
         }
@@ -1678,20 +1678,19 @@ namespace CloneDatabase
                     if (Action.Text == "Clone")
                     {
                         NewRegCompanyName.Text = RegCompanyName.Text + "_Clone";
-                        NewDBName.Text = DbaseList.Text + "_Clone";
                     }
                     else
                     {
                         NewRegCompanyName.Text = RegCompanyName.Text + "_2324";
-                        NewDBName.Text = DbaseList.Text.Replace("2223", "2324").Replace("2022","2023").Split('_')[0] ;
                     }
                 }
                 else
                 {
                     if (Action.Text == "Clone") NewRegCompanyName.Text = DbaseList.Text + "_Clone";
                     else NewRegCompanyName.Text = DbaseList.Text + "_2324";
-                    NewDBName.Text = Action.Text == "Clone" ? DbaseList.Text + "_Clone" : DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
                 }
+                if (Action.Text == "Clone") NewDBName.Text = DbaseList.Text + "_Clone";
+                else NewDBName.Text = DbaseList.Text.Replace("2223", "2324").Replace("2022", "2023").Split('_')[0];
             }
         }
 
