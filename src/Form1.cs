@@ -607,12 +607,20 @@ namespace CloneDatabase
                 foreach (object o in DataCopy.Items)
                     sw.WriteLine(o.ToString());
             }
+            UnlockControls();
+
+        }
+
+        /// <summary>
+        /// Gives back the controls that a job locks, when it ends or cannot start.
+        /// </summary>
+        private void UnlockControls()
+        {
             DbaseList.Enabled = true;
             NewRegCompanyName.ReadOnly = false;
             button1.Enabled = true;
             button2.Enabled = true;
             Action.Enabled = true;
-
         }
 
 
@@ -1624,10 +1632,7 @@ namespace CloneDatabase
                 button2.Enabled = false;
                 if (CreateDbase(DbaseList.Text, false) == 0)
                 {
-                    DbaseList.Enabled = true;
-                    NewRegCompanyName.ReadOnly = false;
-                    button1.Enabled = true;
-                    button2.Enabled = true;
+                    UnlockControls();
                     return;
                 }
                 CreatNewFy = true;
@@ -1738,11 +1743,7 @@ namespace CloneDatabase
                 // A refused name or a failed CREATE DATABASE gives the controls back.
                 if (x1 == 0)
                 {
-                    DbaseList.Enabled = true;
-                    NewRegCompanyName.ReadOnly = false;
-                    button1.Enabled = true;
-                    button2.Enabled = true;
-                    Action.Enabled = true;
+                    UnlockControls();
                     return;
                 }
                 richTextBox1.Text = "";
